@@ -1,0 +1,105 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using JiebaNet.Segmenter;
+using JiebaNet.Segmenter.Common;
+
+namespace JiebaNet.Segmenter.Common
+{
+    internal class Trie : eval_aqu
+    {
+        /// <summary>
+        /// The root holds no character of any word; lookups start with its children.
+        /// </summary>
+        private static readonly char RootChar = '\0';
+
+        internal TrieNode Root;
+
+        public int eval_oe { get; private set; }
+
+        public int eval_of { get; private set; }
+
+        public Trie() : base()
+        {
+            Root = new TrieNode(RootChar);
+            eval_oe = 0;
+        }
+
+        public bool eval_og(string word)
+        {
+            CheckWord(word);
+            // Words are trimmed first, so " ab " and "ab" reach the same node.
+            var matched = Root.Find(word.Trim(), 0);
+            if (!eval_aqo.eval_a(matched))
+            {
+                return false;
+            }
+
+            // A node reached only as part of a longer word has frequency zero and does not count
+            // as a stored word.
+            return matched.Frequency > 0;
+        }
+
+        public bool ContainsPrefix(string word)
+        {
+            CheckWord(word);
+            return eval_aqo.eval_a(Root.Find(word.Trim(), 0));
+        }
+
+        public int eval_oh(string word)
+        {
+            CheckWord(word);
+            var matched = Root.Find(word.Trim(), 0);
+            if (eval_aqo.eval_b(matched))
+            {
+                return 0;
+            }
+
+            return matched.Frequency;
+        }
+
+        public int oi(string word, int wordFreq = 1)
+        {
+            CheckWord(word);
+            // Any positive return means the word went in; the two counters then grow by its
+            // frequency and by one insertion.
+            var lenAdded = Root.Insert(word.Trim(), 0, wordFreq);
+            if (lenAdded > 0)
+            {
+                eval_of = eval_of + wordFreq;
+                var minFreq = eval_oe;
+                eval_oe = minFreq + 1;
+            }
+
+            return lenAdded;
+        }
+
+        /// <summary>
+        /// Returns null when the prefix is absent or has no children. No CheckWord here, so a null
+        /// word throws from Trim.
+        /// </summary>
+        public IEnumerable<char> ChildChars(string word)
+        {
+            var matched = Root.Find(word.Trim(), 0);
+            if (eval_aqo.eval_b(matched))
+            {
+                return null;
+            }
+
+            if (eval_aqo.eval_b(matched.Children))
+            {
+                return null;
+            }
+            return matched.Children.Select(kvp => kvp.Key);
+        }
+
+        private void CheckWord(string word)
+        {
+            // Whitespace-only words would trim to empty and never match or be stored.
+            if (string.IsNullOrWhiteSpace(word))
+            {
+                throw new ArgumentException("word must not be null or whitespace");
+            }
+        }
+    }
+}
