@@ -160,7 +160,7 @@ namespace JiebaNet.Segmenter
         {
             foreach (T item in items)
             {
-                data[item] = DictionaryExtensions.GetDefault(data, item, 0) + 1;
+                data[item] = Extensions.Lookup(data, item, 0) + 1;
             }
         }
 
@@ -182,7 +182,7 @@ namespace JiebaNet.Segmenter
         {
             foreach (T item in items)
             {
-                data[item] = DictionaryExtensions.GetDefault(data, item, 0) - 1;
+                data[item] = Extensions.Lookup(data, item, 0) - 1;
             }
         }
 

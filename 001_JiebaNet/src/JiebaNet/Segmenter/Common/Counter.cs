@@ -121,7 +121,7 @@ internal class Counter<T> : ICounter<T>
     {
         foreach (var item in items)
         {
-            _data[item] = _data.GetDefault(item, 0) + 1;
+            _data[item] = _data.Lookup(item, 0) + 1;
         }
     }
 
@@ -139,7 +139,7 @@ internal class Counter<T> : ICounter<T>
         foreach (var item in items)
         {
             // A missing key starts at 0, so it can go to -1.
-            _data[item] = _data.GetDefault(item, 0) - 1;
+            _data[item] = _data.Lookup(item, 0) - 1;
         }
     }
 

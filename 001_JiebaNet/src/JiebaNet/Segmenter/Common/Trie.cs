@@ -1,73 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using JiebaNet.Segmenter;
+using JiebaNet.Segmenter.Common;
+
 namespace JiebaNet.Segmenter.Common
 {
-    internal class Trie : TrieNode
+    internal class Trie
     {
-        public Trie() : base(null)
+        /// <summary>
+        /// The root holds no character of any word; lookups start with its children.
+        /// </summary>
+        private static readonly char RootChar = '\0';
+
+        internal TrieNode Root;
+
+        public int eval_oe { get; private set; }
+
+        public int eval_of { get; private set; }
+
+        public Trie()
         {
-            Count = 0;
+            Root = new TrieNode(RootChar);
+            eval_oe = 0;
+        }
+
+        public bool eval_og(string word)
+        {
+            CheckWord(word);
+            // Words are trimmed first, so " ab " and "ab" reach the same node.
+            var matched = Root.Find(word.Trim(), 0);
+            if (matched.IsNull())
+            {
+                return false;
+            }
+
+            // A node reached only as part of a longer word has frequency zero and does not count
+            // as a stored word.
+            return matched.Frequency > 0;
+        }
+
+        public bool ContainsPrefix(string word)
+        {
+            CheckWord(word);
+            return Root.Find(word.Trim(), 0).IsNotNull();
+        }
+
+        public int eval_oh(string word)
+        {
+            CheckWord(word);
+            var matched = Root.Find(word.Trim(), 0);
+            if (matched.IsNull())
+            {
+                return 0;
+            }
+
+            return matched.Frequency;
+        }
+
+        public int Insert(string word, int wordFreq = 1)
+        {
+            CheckWord(word);
+            // Any positive return means the word went in; the two counters then grow by its
+            // frequency and by one insertion.
+            var lenAdded = Root.Insert(word.Trim(), 0, wordFreq);
+            if (lenAdded > 0)
+            {
+                eval_of = eval_of + wordFreq;
+                var minFreq = eval_oe;
+                eval_oe = minFreq + 1;
+            }
+
+            return lenAdded;
         }
 
         /// <summary>
-        /// Number of distinct words stored in this trie.
+        /// Returns null when the prefix is absent or has no children. No CheckWord here, so a null
+        /// word throws from Trim.
         /// </summary>
-        public int Count { get; set; }
-
-        public string this[string key]
+        public IEnumerable<char> ChildChars(string word)
         {
-            get { return Find(key); }
-            set { Put(key, value); }
-        }
-
-        public bool Contains(string word)
-        {
-            return Find(word) != null;
-        }
-
-        public void Insert(string word)
-        {
-            this[word] = null;
-        }
-
-        private string Find(string key)
-        {
-            TrieNode node = this;
-            // A null on any step means no stored path for this key.
-            foreach (var ch in key)
+            var matched = Root.Find(word.Trim(), 0);
+            if (matched.IsNull())
             {
-                node = node.GetChild(ch);
-                if (node == null)
-                {
-                    return null;
-                }
+                return null;
             }
 
-            return node.Value;
+            if (matched.Children.IsNull())
+            {
+                return null;
+            }
+            return matched.Children.Select(kvp => kvp.Key);
         }
 
-        private void Put(string key, string value)
+        private void CheckWord(string word)
         {
-            TrieNode node = this;
-            TrieNode existing = null;
-            for (var i = 0; i < key.Length; i++)
+            // Whitespace-only words would trim to empty and never match or be stored.
+            if (string.IsNullOrWhiteSpace(word))
             {
-                // Only the last character marks a word end and carries the value; an empty key
-                // adds nothing and leaves Count unchanged.
-                if (i >= key.Length - 1)
-                {
-                    existing = node.GetChild(key[i]);
-                    node = node.AddChild(key[i], value, true);
-                    // Count grows only when this word was not already an end, so storing the same
-                    // word again, or a new value for it, never counts it twice.
-                    if (existing == null || !existing.IsEnd)
-                    {
-                        Count++;
-                    }
-                }
-                else
-                {
-                    // Inner characters are added as non-end nodes with no value.
-                    node = node.AddChild(key[i], null, false);
-                }
+                throw new ArgumentException("word must not be null or whitespace");
             }
         }
     }

@@ -3,6 +3,7 @@ namespace JiebaNet.Segmenter.Norvig
     using System.Collections.Generic;
     using System.Linq;
     using JiebaNet.Segmenter.Common;
+    using JiebaNet.Segmenter.Finalseg;
 
     internal class NorvigSpellChecker : ISpellChecker
     {
@@ -88,7 +89,7 @@ namespace JiebaNet.Segmenter.Norvig
                 // children of word[0..idx-1], so word[idx] is swapped for each of them: for "abc",
                 // 'b' is replaced by every child of 'a'. The walk stops once the prefix leaves the
                 // trie.
-                var node = Extensions.GetValueOrDefault(WordTrie.Root.Children, word[0]);
+                var node = Extensions.Lookup(WordTrie.Root.Children, word[0]);
                 for (var idx = 1; node.IsNotNull() && node.Children.IsNotEmpty() && idx < word.Length; idx++)
                 {
                     foreach (var c in node.Children.Keys)
@@ -96,7 +97,7 @@ namespace JiebaNet.Segmenter.Norvig
                         resultA.Add(word.Substring(0, idx) + c + word.Substring(idx + 1));
                     }
 
-                    node = Extensions.GetValueOrDefault(node.Children, word[idx]);
+                    node = Extensions.Lookup(node.Children, word[idx]);
                 }
             }
 
@@ -111,7 +112,7 @@ namespace JiebaNet.Segmenter.Norvig
                     }
                 }
 
-                var node = Extensions.GetValueOrDefault(WordTrie.Root.Children, word[0]);
+                var node = Extensions.Lookup(WordTrie.Root.Children, word[0]);
                 // Insertion counterpart of the walk above. At step idx the node is the prefix
                 // word[0..idx], and each of its children is inserted after that prefix.
                 for (var idx = 0; node.IsNotNull() && node.Children.IsNotEmpty() && idx < word.Length; idx++)
@@ -125,7 +126,7 @@ namespace JiebaNet.Segmenter.Norvig
                     // The last pass still inserts after the full word.
                     if (idx < word.Length - 1)
                     {
-                        node = Extensions.GetValueOrDefault(node.Children, word[idx + 1]);
+                        node = Extensions.Lookup(node.Children, word[idx + 1]);
                     }
                 }
             }
@@ -144,7 +145,7 @@ namespace JiebaNet.Segmenter.Norvig
             foreach (var edit in GetEdits1(word))
             {
                 // Only known words are kept from the second round, which keeps the set small.
-                result.UnionWith(GetEdits1(edit).Where(e => WordDictionary.Instance.ContainsWord(e)));
+                result.UnionWith(GetEdits1(edit).Where(e => WordDictionary.Instance.HasWord(e)));
             }
 
             return result;
@@ -152,12 +153,12 @@ namespace JiebaNet.Segmenter.Norvig
 
         internal ISet<string> GetKnownWords(IEnumerable<string> words)
         {
-            return new HashSet<string>(words.Where(w => WordDictionary.Instance.ContainsWord(w)));
+            return new HashSet<string>(words.Where(w => WordDictionary.Instance.HasWord(w)));
         }
 
         public IEnumerable<string> Suggests(string word)
         {
-            if (WordDict.ContainsWord(word))
+            if (WordDict.HasWord(word))
             {
                 return new[] { word };
             }
@@ -165,12 +166,12 @@ namespace JiebaNet.Segmenter.Norvig
             var candidates = GetKnownWords(GetEdits1(word));
             if (candidates.IsNotEmpty())
             {
-                return candidates.OrderByDescending(c => WordDict.GetFreqOrDefault(c));
+                return candidates.OrderByDescending(c => WordDict.GetWordFreqWithDefault(c));
             }
 
             // The candidate set is empty here, so the result is the two-edit words alone.
             candidates.UnionWith(GetEdits2(word));
-            return candidates.OrderByDescending(c => WordDict.GetFreqOrDefault(c));
+            return candidates.OrderByDescending(c => WordDict.GetWordFreqWithDefault(c));
         }
     }
 }

@@ -73,12 +73,12 @@ namespace JiebaNet.Segmenter.PosSeg
         }
 
         /// <summary>
-        /// Returns spans whose Text is the stored display name and whose Start and End are
-        /// character positions in the sentence, with End exclusive.
+        /// Returns tokens whose Word is the stored display name and whose StartIndex and EndIndex
+        /// are character positions in the sentence, with EndIndex exclusive.
         /// </summary>
-        public IEnumerable<TextSpan> ExtractKeywordSpans(string sentence)
+        public IEnumerable<Token> ExtractKeywordSpans(string sentence)
         {
-            var keywordsExtracted = new List<TextSpan>();
+            var keywordsExtracted = new List<Token>();
             if (sentence.IsEmpty())
             {
                 return keywordsExtracted;
@@ -164,7 +164,7 @@ namespace JiebaNet.Segmenter.PosSeg
 
                         if (longestSequenceFound.IsNotEmpty())
                         {
-                            keywordsExtracted.Add(new TextSpan(longestSequenceFound, sequenceStartPos, idx));
+                            keywordsExtracted.Add(new Token(longestSequenceFound, sequenceStartPos, idx));
                         }
 
                         currentState = this.keywordTrie;
@@ -203,7 +203,7 @@ namespace JiebaNet.Segmenter.PosSeg
                 // after it, so it is recorded here.
                 if (idx + 1 >= sentenceLength && currentState.HasValue)
                 {
-                    keywordsExtracted.Add(new TextSpan(currentState.Value, sequenceStartPos, sentenceLength));
+                    keywordsExtracted.Add(new Token(currentState.Value, sequenceStartPos, sentenceLength));
                 }
 
                 idx++;
@@ -224,10 +224,10 @@ namespace JiebaNet.Segmenter.PosSeg
             if (raw)
             {
                 // Returns the text as it appears in the sentence instead of the display name.
-                return ExtractKeywordSpans(sentence).Select(o => sentence.Sub(o.Start, o.End));
+                return ExtractKeywordSpans(sentence).Select(o => sentence.Sub(o.StartIndex, o.EndIndex - o.StartIndex));
             }
 
-            return ExtractKeywordSpans(sentence).Select(o => o.Text);
+            return ExtractKeywordSpans(sentence).Select(o => o.Word);
         }
 
         private void SetItem(string keyword, string cleanName)

@@ -7,19 +7,19 @@ namespace JiebaNet.Segmenter
     /// Each child edge is one char. A non-null value on a node marks that the path from the root
     /// spells a word.
     /// </summary>
-    internal class TrieNode
+    internal class KeywordTrieNode
     {
-        private IDictionary<char, TrieNode> Children;
+        private IDictionary<char, KeywordTrieNode> Children;
         private string __value;
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="TrieNode"/> class
+        /// Initializes a new instance of the <see cref="KeywordTrieNode"/> class
         /// with the given value, which may be null.
         /// </summary>
         /// <param name="value"></param>
-        public TrieNode(string value = null)
+        public KeywordTrieNode(string value = null)
         {
-            this.Children = new Dictionary<char, TrieNode>();
+            this.Children = new Dictionary<char, KeywordTrieNode>();
             this.SetValue(value);
         }
 
@@ -37,7 +37,7 @@ namespace JiebaNet.Segmenter
         /// <summary>
         /// A node is a leaf when it holds a value.
         /// </summary>
-        public bool IsLeaf
+        public bool HasValue
         {
             get
             {
@@ -47,20 +47,20 @@ namespace JiebaNet.Segmenter
         }
 
         /// <summary>
-        /// Gets the child <see cref="TrieNode"/> for the given char, creating it with the given value
+        /// Gets the child <see cref="KeywordTrieNode"/> for the given char, creating it with the given value
         /// if it does not exist. An existing child gets the value only if overwrite is set.
         /// </summary>
         /// <param name="c">char</param>
         /// <param name="value">value of the child</param>
         /// <param name="overwrite">whether an existing child's value is replaced</param>
-        /// <returns>Returns the <see cref="TrieNode"/> that contains the given char</returns>
-        public TrieNode AddChild(char c, string value = null, bool overwrite = false)
+        /// <returns>Returns the <see cref="KeywordTrieNode"/> that contains the given char</returns>
+        public KeywordTrieNode AddChild(char c, string value = null, bool overwrite = false)
         {
             // Null here means the char has no child, since stored children are never null.
             var child = Children.Lookup(c);
             if (child.IsNull())
             {
-                child = new TrieNode(value);
+                child = new KeywordTrieNode(value);
                 Children[c] = child;
             }
             else if (overwrite)
@@ -72,7 +72,7 @@ namespace JiebaNet.Segmenter
             return child;
         }
 
-        public TrieNode GetChild(char c)
+        public KeywordTrieNode GetChild(char c)
         {
             // Returns null when the char has no child; HasChild answers the same question without
             // the lookup result.
