@@ -11,5 +11,7 @@ namespace JiebaNet.Segmenter
             Path.Combine(Path.GetDirectoryName(typeof(ConfigManager).Assembly.Location), "Resources");
 
         public static string MainDictFile => Path.Combine(ResourcesDir, "dict.txt");
+
+        public static string HmmModelFile => Path.Combine(ResourcesDir, "hmm_model.txt");
     }
 }
