@@ -1,3 +1,8 @@
+using System.Reflection;
+
+[assembly: AssemblyVersion(JiebaNet.Analyser.AssemblyInfo.Version)]
+[assembly: AssemblyFileVersion(JiebaNet.Analyser.AssemblyInfo.FileVersion)]
+
 namespace JiebaNet.Analyser
 {
     internal class AssemblyInfo

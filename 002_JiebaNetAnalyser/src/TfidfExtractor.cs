@@ -89,7 +89,7 @@ namespace JiebaNet.Analyser
                     continue;
                 }
 
-                wordWeights[w] = wordWeights.GetDefault(w, 0.0) + 1.0;
+                wordWeights[w] = wordWeights.Lookup(w, 0.0) + 1.0;
             }
 
             double sumWeight = wordWeights.Values.Sum();
@@ -100,7 +100,7 @@ namespace JiebaNet.Analyser
                 // to no particular total. Words missing from the IDF table take the median IDF
                 // instead of zero, so unseen words still rank. Example: 2 of 10 counted words with
                 // IDF 8.0 give 2 * 8.0 / 10 = 1.6.
-                wordWeights[word] *= IdfFreq.GetDefault(word, MedianIdf) / sumWeight;
+                wordWeights[word] *= IdfFreq.Lookup(word, MedianIdf) / sumWeight;
             }
 
             return wordWeights;

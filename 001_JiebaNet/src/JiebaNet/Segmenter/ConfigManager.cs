@@ -13,5 +13,9 @@ namespace JiebaNet.Segmenter
         public static string MainDictFile => Path.Combine(ResourcesDir, "dict.txt");
 
         public static string HmmModelFile => Path.Combine(ResourcesDir, "hmm_model.txt");
+
+        public static string IdfFile => Path.Combine(ResourcesDir, "idf.txt");
+
+        public static string StopWordsFile => Path.Combine(ResourcesDir, "stopwords.txt");
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -34,7 +35,7 @@ namespace JiebaNet.Segmenter.Finalseg
             foreach (var line in File.ReadLines(ConfigManager.HmmModelFile, Encoding.UTF8))
             {
                 var tokens = line.Split(' ');
-                var probs = tokens.Skip(1).Select(double.Parse).ToArray();
+                var probs = tokens.Skip(1).Select(p => double.Parse(p, CultureInfo.InvariantCulture)).ToArray();
                 if (tokens[0] == "start")
                 {
                     probs.CopyTo(startProbs, 0);

@@ -12,6 +12,12 @@ namespace JiebaNet.Segmenter.Finalseg
 
         internal Dictionary<string, int> Freq = new Dictionary<string, int>(498123);
 
+        /// <summary>
+        /// Part-of-speech tag of each word that has one: the third field of a dictionary line, or
+        /// the tag given to AddWord.
+        /// </summary>
+        internal Dictionary<string, string> Tags = new Dictionary<string, string>();
+
         private static readonly string MainDict = ConfigManager.MainDictFile;
 
         private WordDictionary()
@@ -52,6 +58,10 @@ namespace JiebaNet.Segmenter.Finalseg
 
                         Freq[sentence] = hmm_count;
                         Total += hmm_count;
+                        if (tokens.Length > 2)
+                        {
+                            Tags[sentence] = tokens[2];
+                        }
 
                         foreach (var i in Enumerable.Range(0, sentence.Length))
                         {
@@ -116,6 +126,10 @@ namespace JiebaNet.Segmenter.Finalseg
 
             Freq[word] = freq;
             Total += freq;
+            if (tag != null)
+            {
+                Tags[word] = tag;
+            }
 
             for (var i = 0; i < word.Length; i++)
             {
