@@ -128,6 +128,23 @@ namespace JiebaNet.Tests
             Assert.Equal(1000, dict.GetWordFreq("北京大学", new[] { "北京", "大学" }));
             Assert.Equal(1, dict.GetWordFreqWithDefault("没有的词"));
         }
+
+        [Fact]
+        public void MissingDictionaryFileFailsInsteadOfLoadingEmpty()
+        {
+            var file = ConfigManager.MainDictFile;
+            System.IO.File.Move(file, file + ".moved");
+            try
+            {
+                var error = Assert.Throws<System.Reflection.TargetInvocationException>(
+                    () => System.Activator.CreateInstance(typeof(WordDictionary), nonPublic: true));
+                Assert.IsType<System.IO.FileNotFoundException>(error.InnerException);
+            }
+            finally
+            {
+                System.IO.File.Move(file + ".moved", file);
+            }
+        }
     }
 
     public class FrequencyTrieTests

@@ -68,9 +68,11 @@ internal class WordDictionary
         }
         catch (IOException)
         {
+            throw;
         }
         catch (FormatException)
         {
+            throw;
         }
     }
 

@@ -79,9 +79,11 @@ namespace JiebaNet.Segmenter.Finalseg
             }
             catch (IOException)
             {
+                throw;
             }
             catch (FormatException)
             {
+                throw;
             }
         }
 
