@@ -158,13 +158,13 @@ namespace JiebaNet.Tests
             trie.Insert("abd");
             trie.Insert(" x ");
 
-            Assert.True(trie.eval_og("abc"));
-            Assert.True(trie.eval_og("x"));
-            Assert.False(trie.eval_og("ab"));
+            Assert.True(trie.Contains("abc"));
+            Assert.True(trie.Contains("x"));
+            Assert.False(trie.Contains("ab"));
             Assert.True(trie.ContainsPrefix("ab"));
             Assert.False(trie.ContainsPrefix("b"));
-            Assert.Equal(5, trie.eval_oh("abc"));
-            Assert.Equal(0, trie.eval_oh("ab"));
+            Assert.Equal(5, trie.GetFrequency("abc"));
+            Assert.Equal(0, trie.GetFrequency("ab"));
             Assert.Equal(new[] { 'c', 'd' }, trie.ChildChars("ab").OrderBy(c => c));
             Assert.Null(trie.ChildChars("abc"));
             Assert.Throws<System.ArgumentException>(() => trie.Insert("  "));

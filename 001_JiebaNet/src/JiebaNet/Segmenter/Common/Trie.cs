@@ -15,17 +15,17 @@ namespace JiebaNet.Segmenter.Common
 
         internal TrieNode Root;
 
-        public int eval_oe { get; private set; }
+        public int Count { get; private set; }
 
-        public int eval_of { get; private set; }
+        public int TotalFrequency { get; private set; }
 
         public Trie()
         {
             Root = new TrieNode(RootChar);
-            eval_oe = 0;
+            Count = 0;
         }
 
-        public bool eval_og(string word)
+        public bool Contains(string word)
         {
             CheckWord(word);
             // Words are trimmed first, so " ab " and "ab" reach the same node.
@@ -46,7 +46,7 @@ namespace JiebaNet.Segmenter.Common
             return Root.Find(word.Trim(), 0).IsNotNull();
         }
 
-        public int eval_oh(string word)
+        public int GetFrequency(string word)
         {
             CheckWord(word);
             var matched = Root.Find(word.Trim(), 0);
@@ -66,9 +66,8 @@ namespace JiebaNet.Segmenter.Common
             var lenAdded = Root.Insert(word.Trim(), 0, wordFreq);
             if (lenAdded > 0)
             {
-                eval_of = eval_of + wordFreq;
-                var minFreq = eval_oe;
-                eval_oe = minFreq + 1;
+                TotalFrequency = TotalFrequency + wordFreq;
+                Count = Count + 1;
             }
 
             return lenAdded;
