@@ -53,22 +53,22 @@ namespace JiebaNet.Segmenter.Norvig
 
         internal ISet<string> GetEdits1(string word)
         {
-            var s1 = new List<WordExplanation>();
+            var splits = new List<WordExplanation>();
             var i = 0;
             // Yields Length + 1 splits. For "ab" they are ("","ab"), ("a","b") and ("ab","").
             while (i <= word.Length)
             {
-                s1.Add(new WordExplanation { Prefix = word.Substring(0, i), Suffix = word.Substring(i) });
+                splits.Add(new WordExplanation { Prefix = word.Substring(0, i), Suffix = word.Substring(i) });
                 i += 1;
             }
 
-            var resultG = s1.Where(s => !string.IsNullOrEmpty(s.Suffix))
-                            .Select(s => s.Prefix + s.Suffix.Substring(1));
+            var deletes = splits.Where(s => !string.IsNullOrEmpty(s.Suffix))
+                                .Select(s => s.Prefix + s.Suffix.Substring(1));
 
-            var resultT = s1.Where(s => s.Suffix.Length > 1)
-                            .Select(s => s.Prefix + s.Suffix[1] + s.Suffix[0] + s.Suffix.Substring(2));
+            var transposes = splits.Where(s => s.Suffix.Length > 1)
+                                   .Select(s => s.Prefix + s.Suffix[1] + s.Suffix[0] + s.Suffix.Substring(2));
 
-            var resultA = new HashSet<string>();
+            var replaces = new HashSet<string>();
             // Replacements and insertions apply only to words of two or more characters.
             if (word.Length > 1)
             {
@@ -81,7 +81,7 @@ namespace JiebaNet.Segmenter.Norvig
                             continue;
                         }
 
-                        resultA.Add(c + word.Substring(1));
+                        replaces.Add(c + word.Substring(1));
                     }
                 }
 
@@ -94,21 +94,21 @@ namespace JiebaNet.Segmenter.Norvig
                 {
                     foreach (var c in node.Children.Keys)
                     {
-                        resultA.Add(word.Substring(0, idx) + c + word.Substring(idx + 1));
+                        replaces.Add(word.Substring(0, idx) + c + word.Substring(idx + 1));
                     }
 
                     node = Extensions.Lookup(node.Children, word[idx]);
                 }
             }
 
-            var resultB = new HashSet<string>();
+            var inserts = new HashSet<string>();
             if (word.Length > 1)
             {
                 if (LetterDict.ContainsKey(word[0]))
                 {
                     foreach (var c in LetterDict[word[0]])
                     {
-                        resultB.Add(c + word);
+                        inserts.Add(c + word);
                     }
                 }
 
@@ -119,7 +119,7 @@ namespace JiebaNet.Segmenter.Norvig
                 {
                     foreach (var c in node.Children.Keys)
                     {
-                        resultB.Add(word.Substring(0, idx + 1) + c + word.Substring(idx + 1));
+                        inserts.Add(word.Substring(0, idx + 1) + c + word.Substring(idx + 1));
                     }
 
                     // Advance only while a next character exists, so word[idx + 1] stays in range.
@@ -131,12 +131,12 @@ namespace JiebaNet.Segmenter.Norvig
                 }
             }
 
-            var resultC = new HashSet<string>();
-            resultC.UnionWith(resultG);
-            resultC.UnionWith(resultT);
-            resultC.UnionWith(resultA);
-            resultC.UnionWith(resultB);
-            return resultC;
+            var edits = new HashSet<string>();
+            edits.UnionWith(deletes);
+            edits.UnionWith(transposes);
+            edits.UnionWith(replaces);
+            edits.UnionWith(inserts);
+            return edits;
         }
 
         internal ISet<string> GetEdits2(string word)
