@@ -123,9 +123,9 @@ namespace JiebaNet.Tests
         {
             var dict = WordDictionary.Instance;
             // 2300 / 562450 * 6300 / 562450 * 562450 is 25.8, so one above its floor.
-            Assert.Equal(26, dict.GetWordFreq("北京人", new[] { "北京", "人" }));
+            Assert.Equal(26, dict.SuggestFreq("北京人", new[] { "北京", "人" }));
             // A word's own frequency wins when it is larger.
-            Assert.Equal(1000, dict.GetWordFreq("北京大学", new[] { "北京", "大学" }));
+            Assert.Equal(1000, dict.SuggestFreq("北京大学", new[] { "北京", "大学" }));
             Assert.Equal(1, dict.GetWordFreqWithDefault("没有的词"));
         }
 

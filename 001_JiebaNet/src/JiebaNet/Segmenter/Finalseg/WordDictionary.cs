@@ -53,19 +53,19 @@ namespace JiebaNet.Segmenter.Finalseg
                             continue;
                         }
 
-                        var sentence = tokens[0];
-                        var hmm_count = int.Parse(tokens[1]);
+                        var word = tokens[0];
+                        var freq = int.Parse(tokens[1]);
 
-                        Freq[sentence] = hmm_count;
-                        Total += hmm_count;
+                        Freq[word] = freq;
+                        Total += freq;
                         if (tokens.Length > 2)
                         {
-                            Tags[sentence] = tokens[2];
+                            Tags[word] = tokens[2];
                         }
 
-                        foreach (var i in Enumerable.Range(0, sentence.Length))
+                        foreach (var i in Enumerable.Range(0, word.Length))
                         {
-                            var wfrag = sentence.Substring(0, i + 1);
+                            var wfrag = word.Substring(0, i + 1);
                             if (!Freq.ContainsKey(wfrag))
                             {
                                 // Prefixes are stored with count 0 so a lookup can tell a prefix
@@ -148,18 +148,18 @@ namespace JiebaNet.Segmenter.Finalseg
             AddWord(word, 0, null);
         }
 
-        internal int GetWordFreq(string word, IEnumerable<string> segments)
+        internal int SuggestFreq(string word, IEnumerable<string> segments)
         {
-            var num = 1.0;
+            var freq = 1.0;
             foreach (var seg in segments)
             {
                 // Segments not in the list count as 1, so the product never becomes zero.
-                num *= GetWordFreqWithDefault(seg) / Total;
+                freq *= GetWordFreqWithDefault(seg) / Total;
             }
             // Returns a count just above what the segments' joint probability implies, so the
             // whole phrase outscores its split. Example: Total 100, segment counts 10 and 20 give
             // 0.1 × 0.2 × 100 = 2, plus 1 = 3. The word's own count wins if it is larger.
-            return Math.Max((int)(num * Total) + 1, GetWordFreqWithDefault(word));
+            return Math.Max((int)(freq * Total) + 1, GetWordFreqWithDefault(word));
         }
     }
 }
