@@ -100,30 +100,21 @@ namespace JiebaNet.Segmenter
         public ICounter<T> Union(ICounter<T> other)
         {
             Counter<T> result = new Counter<T>();
-            using (Dictionary<T, int>.Enumerator enumerator = data.GetEnumerator())
+            foreach (KeyValuePair<T, int> current in data)
             {
-                while (enumerator.MoveNext())
-                {
-                    KeyValuePair<T, int> current = enumerator.Current;
-                    int num = current.Value;
-                    // A word missing from the other tally reads as 0 there, so a negative count
-                    // here is raised to 0 in the result.
-                    int num2 = other[current.Key];
-                    int num3 = ((num < num2) ? num2 : num);
-                    result[current.Key] = num3;
-                }
+                int count = current.Value;
+                // A word missing from the other tally reads as 0 there, so a negative count
+                // here is raised to 0 in the result.
+                int otherCount = other[current.Key];
+                result[current.Key] = (count < otherCount) ? otherCount : count;
             }
-            using (IEnumerator<KeyValuePair<T, int>> enumerator = other.Items.GetEnumerator())
+            foreach (KeyValuePair<T, int> current in other.Items)
             {
-                while (enumerator.MoveNext())
+                // Words already handled in the first loop are skipped, so only words found
+                // just in the other tally are copied across unchanged.
+                if (!Contains(current.Key))
                 {
-                    KeyValuePair<T, int> current = enumerator.Current;
-                    // Words already handled in the first loop are skipped, so only words found
-                    // just in the other tally are copied across unchanged.
-                    if (!Contains(current.Key))
-                    {
-                        result[current.Key] = current.Value;
-                    }
+                    result[current.Key] = current.Value;
                 }
             }
             return result;
