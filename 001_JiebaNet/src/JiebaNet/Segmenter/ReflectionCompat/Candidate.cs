@@ -46,10 +46,9 @@ namespace JiebaNet.Segmenter.ReflectionCompat
 
 		public override string ToString()
 		{
-			TKey val = Key;
 			// A null key prints as nothing between "Key=" and the comma, because appending a null
 			// string adds nothing. Freq prints in the current culture's number format.
-			return new StringBuilder().Append("Candidate [Key=").Append(val == null ? null : val.ToString()).Append(", Freq=").Append(Freq.ToString())
+			return new StringBuilder().Append("Candidate [Key=").Append(Key == null ? null : Key.ToString()).Append(", Freq=").Append(Freq.ToString())
 				.Append("]")
 				.ToString();
 		}
