@@ -21,8 +21,8 @@ namespace JiebaNet.Segmenter.Finalseg
         /// </summary>
         private const double MinProb = -3.14e100;
 
-        private readonly double[] startProbs = new double[4];
-        private readonly double[][] transProbs = new double[4][];
+        private readonly double[] startProbs = new double[States.Length];
+        private readonly double[][] transProbs = new double[States.Length][];
         private readonly Dictionary<char, double[]> emitProbs = new Dictionary<char, double[]>();
 
         /// <summary>
@@ -88,9 +88,9 @@ namespace JiebaNet.Segmenter.Finalseg
         /// </summary>
         private char[] Viterbi(string sentence)
         {
-            var probs = new double[4];
-            var paths = new Node[4];
-            for (var s = 0; s < 4; s++)
+            var probs = new double[States.Length];
+            var paths = new Node[States.Length];
+            for (var s = 0; s < States.Length; s++)
             {
                 probs[s] = startProbs[s] + Emit(s, sentence[0]);
                 paths[s] = new Node(States[s], null);
@@ -98,11 +98,11 @@ namespace JiebaNet.Segmenter.Finalseg
 
             for (var t = 1; t < sentence.Length; t++)
             {
-                var newProbs = new double[4];
-                var newPaths = new Node[4];
-                for (var s = 0; s < 4; s++)
+                var newProbs = new double[States.Length];
+                var newPaths = new Node[States.Length];
+                for (var s = 0; s < States.Length; s++)
                 {
-                    var best = Enumerable.Range(0, 4).OrderByDescending(p => probs[p] + transProbs[p][s]).First();
+                    var best = Enumerable.Range(0, States.Length).OrderByDescending(p => probs[p] + transProbs[p][s]).First();
                     newProbs[s] = probs[best] + transProbs[best][s] + Emit(s, sentence[t]);
                     newPaths[s] = new Node(States[s], paths[best]);
                 }
